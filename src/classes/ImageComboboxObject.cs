@@ -5,7 +5,7 @@ namespace be.cyladex.nbtbase.classes
     /// <summary>
     /// This class contains a special combobox object that can hold an image
     /// </summary>
-    public class ImageComboboxObject : CmbObject, cRGvOmpDunbGbGkSgc.yLtAPLcGCunK1TRyk3
+    public class ImageComboboxObject : CmbObject, ListItem
     {
         /// <summary>
         /// The image is held by reference and returned to callers as it is; this class does not

@@ -2,6 +2,7 @@ namespace be.cyladex.nbtbase.usercontrols
 {
    using System;
    using System.Windows.Forms;
+   using be.cyladex.nbtbase.classes;
 
    /// <summary>
    /// Spinner over a list of items whose arrows run in reverse, and whose typed text is matched
