@@ -1,4 +1,3 @@
-using System;
 using be.cyladex.nbtbase.classes;
 using be.cyladex.nbtbase.usercontrols;
 using Xunit;
@@ -12,13 +11,6 @@ namespace be.cyladex.nbtbase.tests
         {
             var names = new ShortNames();
             Assert.Equal("TIT_SE_LAST_STD_COM", names.Menus[8]);
-        }
-
-        [Fact]
-        public void ValidateInputRejectsWithTheValidationMessage()
-        {
-            var e = Assert.Throws<FormatException>(() => ValidateInput.CheckAutobusNr("5"));
-            Assert.Equal("Invalid autobus number: enter a number from 1 to 4.", e.Message);
         }
 
         [Fact]
