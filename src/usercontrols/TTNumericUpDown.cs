@@ -118,7 +118,10 @@ namespace be.cyladex.nbtbase.usercontrols
             // The unit is added after the base writes the bare number, so the base never parses it
             // as part of the value.
             if (unit != null)
+            {
+                ChangingText = true;
                 textBox.Text += " " + unit;
+            }
         }
         #endregion
 
