@@ -88,6 +88,7 @@ namespace be.cyladex.nbtbase.tests
     {
         [Theory]
         [InlineData("en-US", "12.5kg", 12.5)]
+        [InlineData("en-US", "12.5 kg.", 12.5)]
         [InlineData("en-US", " -3 ", -3)]
         [InlineData("en-US", "1,5", 1.5)]
         [InlineData("en-US", "1.234,5", 1234.5)]

@@ -26,7 +26,7 @@ namespace be.cyladex.nbtbase.tests
         [Fact]
         public void ReadingALineGivesTheWorkingForm()
         {
-            TTFncSet fs = Read("f,0,13,2,5,2,7,3,True,4");
+            TTFncSet fs = Read("f,13,2,5,2,7,3,True,4");
             Assert.Equal((byte)Functions.COND, fs.mFnc);
             Assert.Equal(2, fs.mCentrale);
             Assert.Equal(0x2005, fs.Load);
@@ -35,16 +35,19 @@ namespace be.cyladex.nbtbase.tests
             Assert.Equal(3, fs.mOpt);
             Assert.True(fs.mAutoFilled);
             Assert.Equal(new byte[] { 4 }, fs.mData);
+            Assert.Equal("f,13,2,5,2,7,3,True,4", Write(fs));
+            var written = new TTFncSet((byte)Functions.WMTRL, 4, 1, 8, 0, 0);
+            Assert.Equal(written, Read(Write(written)));
         }
 
         [Theory]
-        [InlineData("f,0,12,1,0,9,0,0,False", Functions.CMD, 9, 0)]
-        [InlineData("f,0,19,1,3,40,0,0,False", (Functions)Actions.UD, 3, 0)]
-        [InlineData("f,0,19,1,3,41,0,0,False", (Functions)Actions.DU, 3, 0)]
-        [InlineData("f,0,19,1,3,6,0,0,False", Functions.MOTOR, 3, 6)]
-        [InlineData("f,0,29,3,7,0,0,0,False", Functions.TEMP, 0x0307, 0)]
-        [InlineData("f,0,20,1,4,8,0,0,False", Functions.WMTRL, 4, 8)]
-        [InlineData("f,0,21,1,1,0,0,0,False", Functions.SCENARIO, 2, 1)]
+        [InlineData("f,12,1,0,9,0,0,False", Functions.CMD, 9, 0)]
+        [InlineData("f,19,1,3,40,0,0,False", (Functions)Actions.UD, 3, 0)]
+        [InlineData("f,19,1,3,41,0,0,False", (Functions)Actions.DU, 3, 0)]
+        [InlineData("f,19,1,3,6,0,0,False", Functions.MOTOR, 3, 6)]
+        [InlineData("f,29,3,7,0,0,0,False", Functions.TEMP, 0x0307, 0)]
+        [InlineData("f,20,1,4,8,0,0,False", Functions.WMTRL, 4, 8)]
+        [InlineData("f,21,1,1,0,0,0,False", Functions.SCENARIO, 2, 1)]
         public void ReadingConvertsEachFunctionToItsWorkingForm(string line, Functions fnc, short load, byte act)
         {
             TTFncSet fs = Read(line);
@@ -56,18 +59,18 @@ namespace be.cyladex.nbtbase.tests
         [Fact]
         public void ReadingMovesAudioDataIntoActAndLevel()
         {
-            TTFncSet audio = Read("f,0,10,0,3,0,0,0,False,7,9");
+            TTFncSet audio = Read("f,10,0,3,0,0,0,False,7,9");
             Assert.Equal(7, audio.Act);
             Assert.Equal(9, audio.mLvl);
-            TTFncSet message = Read("f,0,17,2,3,7,255,0,False,22,0,9");
+            TTFncSet message = Read("f,17,2,3,7,255,0,False,22,0,9");
             Assert.Equal((byte)Functions.AUDIO, message.mFnc);
             Assert.Equal(9, message.mLvl);
         }
 
         [Theory]
-        [InlineData("f,0,13")]
-        [InlineData("f,0,x,1,2,3,4,5,False")]
-        [InlineData("f,0,13,1,2,3,4,5,maybe")]
+        [InlineData("f,13")]
+        [InlineData("f,x,1,2,3,4,5,False")]
+        [InlineData("f,13,1,2,3,4,5,maybe")]
         public void AShortOrMalformedLineLeavesTheDefaults(string line)
         {
             TTFncSet fs = Read(line);

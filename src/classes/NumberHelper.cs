@@ -95,11 +95,10 @@ namespace be.cyladex.nbtbase.classes
                     )
             {
                 int num = 0;
-                // This counts over the whole trimmed text, not just the numeric prefix, so
-                // separators after the number also count.
-                for (i = 0; i < text.Length; i++)
+                // Only the numeric prefix is counted, so a period or comma after the unit does not.
+                for (i = 0; i < text2.Length; i++)
                 {
-                    if (text[i].Equals(c2) || text[i].Equals(c))
+                    if (text2[i].Equals(c2) || text2[i].Equals(c))
                     {
                         num++;
                     }

@@ -135,10 +135,10 @@ namespace be.cyladex.nbtbase.classes
         }
 
         /// <summary>
-        /// Builds from a split file line. Index 0 is the record type, 2 is the function, 3 the
-        /// central unit, 4 the load, 5 to 7 are act, level and option, 8 is the auto-filled flag,
-        /// and 9 onwards is data. Any parse failure or short line leaves the defaults (central 1,
-        /// load -1) in place without an error.
+        /// Builds from a split file line as GetNbtString writes it. Index 0 is the record type, 1 is
+        /// the function, 2 the central unit, 3 the load, 4 to 6 are act, level and option, 7 is the
+        /// auto-filled flag, and 8 onwards is data. Any parse failure or short line leaves the
+        /// defaults (central 1, load -1) in place without an error.
         /// </summary>
         public TTFncSet(string[] nbtLine)
         {
@@ -148,18 +148,18 @@ namespace be.cyladex.nbtbase.classes
             {
                 TTFncSet nfs;
 
-                nfs = new TTFncSet(byte.Parse(nbtLine[2]), short.Parse(nbtLine[4]), byte.Parse(nbtLine[3]),
-                    byte.Parse(nbtLine[5]), byte.Parse(nbtLine[6]), byte.Parse(nbtLine[7]));
+                nfs = new TTFncSet(byte.Parse(nbtLine[1]), short.Parse(nbtLine[3]), byte.Parse(nbtLine[2]),
+                    byte.Parse(nbtLine[4]), byte.Parse(nbtLine[5]), byte.Parse(nbtLine[6]));
 
-                if (nbtLine.Length > 9)
+                if (nbtLine.Length > 8)
                 {
-                    nfs.mData = new byte[nbtLine.Length - 9];
+                    nfs.mData = new byte[nbtLine.Length - 8];
                     for (int i = 0; i < nfs.mData.Length; i++)
                     {
-                        nfs.mData[i] = byte.Parse(nbtLine[9 + i]);
+                        nfs.mData[i] = byte.Parse(nbtLine[8 + i]);
                     }
                 }
-                nfs.mAutoFilled = bool.Parse(nbtLine[8]);
+                nfs.mAutoFilled = bool.Parse(nbtLine[7]);
                 // Converts the file form to the working form before copying. GetNbtString together
                 // with CheckTTFncSetForWrite performs the reverse.
                 nfs.CheckTTFncSet();

@@ -84,6 +84,10 @@ namespace be.cyladex.nbtbase.classes
             {
                 throw new FormatException(_rm.GetString("InvalidIpPort"), e);
             }
+            catch (OverflowException e)
+            {
+                throw new FormatException(_rm.GetString("InvalidIpPort"), e);
+            }
         }
 
         public static int CheckAutobusNr(string autobusNr)
@@ -101,6 +105,10 @@ namespace be.cyladex.nbtbase.classes
                 throw new FormatException(_rm.GetString("InvalidAutobusNr"), e);
             }
             catch (FormatException e)
+            {
+                throw new FormatException(_rm.GetString("InvalidAutobusNr"), e);
+            }
+            catch (OverflowException e)
             {
                 throw new FormatException(_rm.GetString("InvalidAutobusNr"), e);
             }
@@ -124,6 +132,10 @@ namespace be.cyladex.nbtbase.classes
             {
                 throw new FormatException(_rm.GetString("InvalidAutobusAddr"), e);
             }
+            catch (OverflowException e)
+            {
+                throw new FormatException(_rm.GetString("InvalidAutobusAddr"), e);
+            }
         }
 
         public static int CheckCentralUnit(String centralNr)
@@ -141,6 +153,10 @@ namespace be.cyladex.nbtbase.classes
                 throw new FormatException(_rm.GetString("InvalidCentrale"),e);
             }
             catch (FormatException e)
+            {
+                throw new FormatException(_rm.GetString("InvalidCentrale"), e);
+            }
+            catch (OverflowException e)
             {
                 throw new FormatException(_rm.GetString("InvalidCentrale"), e);
             }
