@@ -198,6 +198,24 @@ namespace be.cyladex.nbtbase.tests
         }
 
         [Fact]
+        public void CounterLooksUpEachTypedTextAndKeepsTheArrowsChoice()
+        {
+            GoodDomainUpDownCounter counter = Counter();
+            var next = new TextBox();
+            using (Show(counter, next))
+            {
+                counter.LinkEnteredTextWithIndex = true;
+                counter.SelectedItem = counter.Items[0];
+                Type(counter, next, "1");
+                Type(counter, next, "2");
+                Assert.Equal("garden", counter.Text);
+                counter.DownButton();
+                Type(counter, next, "attic");
+                Assert.Equal("Kitchen", counter.Text);
+            }
+        }
+
+        [Fact]
         public void SetTextForLevelRenamesTheItem()
         {
             GoodDomainUpDownCounter counter = Counter();

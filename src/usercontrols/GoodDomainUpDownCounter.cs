@@ -30,10 +30,12 @@ namespace be.cyladex.nbtbase.usercontrols
                UpdateSelectedByEnteredItem();
             }
          }
-         // Marks the coming TextChanged as ours, so ControlValueChanged does not take it for user
-         // typing.
+         // Marks a TextChanged raised by this refresh as ours, so ControlValueChanged does not take
+         // it for user typing; a refresh that leaves the text as it was raises none, so the mark is
+         // cleared again afterwards.
          internalTextChange = true;
          base.UpdateEditText();
+         internalTextChange = false;
       }
 
       public bool LinkEnteredTextWithIndex
@@ -86,16 +88,18 @@ namespace be.cyladex.nbtbase.usercontrols
 
       /// <summary>
       /// Swapped on purpose: the up arrow moves to the next item, the down arrow to the previous
-      /// one.
+      /// one. The item reached is remembered like any other selection.
       /// </summary>
       public override void UpButton()
       {
          base.DownButton();
+         this.SelectedItem = base.SelectedItem;
       }
 
       public override void DownButton()
       {
          base.UpButton();
+         this.SelectedItem = base.SelectedItem;
       }
 
 

@@ -68,14 +68,23 @@ namespace be.cyladex.nbtbase.usercontrols
          {
             if (item.AddingSeparator)
             {
-               // Allowance per separator; a separator row is really 1.5 times ItemHeight, so with
-               // ItemHeight 14 it adds 7.
-               height += 7;
+               // Allowance per separator: a separator row is 1.5 times ItemHeight, as OnMeasureItem
+               // gives it, so with ItemHeight 14 it adds 7.
+               height += (int)(this.ItemHeight * 1.5) - this.ItemHeight;
             }
          }
          // Two pixels for the drop-down border.
          height += 2;
          return height;
+      }
+
+      protected override void Dispose(bool disposing)
+      {
+         if (disposing)
+         {
+            standardBrush.Dispose();
+         }
+         base.Dispose(disposing);
       }
 
       public override void ClearItems()

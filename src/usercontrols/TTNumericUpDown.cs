@@ -146,6 +146,10 @@ namespace be.cyladex.nbtbase.usercontrols
                 {
                     decimal value = decimal.Parse(s);
                     decimal rest = value % Increment;
+                    // A negative value leaves a negative remainder; it is taken from the step
+                    // below instead, so negative values snap to the nearest step too.
+                    if (rest < decimal.Zero)
+                        rest += Increment;
                     if (rest == decimal.Zero)
                     {
                         return s;
