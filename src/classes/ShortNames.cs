@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
-using System.Reflection;
 using be.cyladex.resources.Resources;
-using System.Drawing.Drawing2D;
 using System.Resources;
 
 namespace be.cyladex.nbtbase.classes
@@ -34,10 +31,6 @@ namespace be.cyladex.nbtbase.classes
             FncShort = new string[256];
             IntShort = new string[256];
 
-            Assembly currAssemblyExe = Assembly.GetExecutingAssembly();
-            Assembly currAssemblyCall = Assembly.GetCallingAssembly();
-            Assembly currAssemblyEntry = Assembly.GetEntryAssembly();
-            Assembly resAssembly = typeof(ProsoftNames).Assembly; 
             // The base name must match the namespace and file name of the embedded resource in the
             // assembly that defines ProsoftNames. If either changes, every GetString call throws
             // MissingManifestResourceException. Lookups use the current UI culture, falling back

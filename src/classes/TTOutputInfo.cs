@@ -1,5 +1,3 @@
-using be.cyladex.nbtbase.constants;
-
 namespace be.cyladex.nbtbase.classes
 {
 	/// <summary>
