@@ -79,7 +79,7 @@ namespace be.cyladex.nbtbase.classes
             // get a float from either constructor.
             if (!isFloatIndex)
             {
-                return (float)index;
+                return index;
             }
             return floatIndex;
         }

@@ -79,7 +79,7 @@ namespace be.cyladex.nbtbase.classes
                 text2 = text2.Replace('.', c);
                 text2 = text2.Replace(',', c);
             }
-            else if (text2.Contains(c.ToString() ?? "") && text2.Contains(c2.ToString() ?? ""))
+            else if (text2.Contains(c.ToString()) && text2.Contains(c2.ToString()))
             {
                 // When both separators appear, the one that comes last is taken as the decimal
                 // point. For example "1.234,5" in an en-US culture has its separators swapped to
@@ -91,7 +91,7 @@ namespace be.cyladex.nbtbase.classes
                     text2 = text2.Replace('@', c2);
                 }
             }
-            else if ((text2.Contains(c.ToString() ?? "") || text2.Contains(c2.ToString() ?? ""))
+            else if ((text2.Contains(c.ToString()) || text2.Contains(c2.ToString()))
                     )
             {
                 int num = 0;

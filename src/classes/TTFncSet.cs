@@ -341,9 +341,9 @@ namespace be.cyladex.nbtbase.classes
             return new TTFncSet(this.mOpt,
                                 (short)(mData[0] << 8 | mData[1]),
                                 this.mLvl,
-                                (byte)0,
-                                (byte)0,
-                                (byte)0);
+                                0,
+                                0,
+                                0);
         }
 
         public void SetExtraFunctionSet(byte cen, byte fnc, short load)

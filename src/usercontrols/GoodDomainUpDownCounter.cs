@@ -274,7 +274,7 @@ namespace be.cyladex.nbtbase.usercontrols
             if (cmbObject.Index == index)
             {
                cmbObject.Name = value;
-               if ((object)cmbObject == this.SelectedItem)
+               if (cmbObject == this.SelectedItem)
                {
                   this.Text = value;
                }

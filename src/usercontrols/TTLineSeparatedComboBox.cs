@@ -152,9 +152,9 @@ namespace be.cyladex.nbtbase.usercontrols
             {
                // Line at three quarters of the row height, inside the extra half row, e.g. 21 *
                // 0.75 = 16 below the top.
-               long separatorTop = e.Bounds.Y + (long)Math.Round(e.Bounds.Height * 0.75, 0);
+               int separatorTop = e.Bounds.Y + (int)Math.Round(e.Bounds.Height * 0.75, 0);
 
-               e.Graphics.DrawLine(linePen, e.Bounds.Location.X, (int)separatorTop, e.Bounds.Location.X + e.Bounds.Width, (int)separatorTop);
+               e.Graphics.DrawLine(linePen, e.Bounds.Location.X, separatorTop, e.Bounds.Location.X + e.Bounds.Width, separatorTop);
             }
          }
          if (e.Index != -1)

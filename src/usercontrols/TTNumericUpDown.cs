@@ -156,7 +156,7 @@ namespace be.cyladex.nbtbase.usercontrols
                     }
                     // A remainder of exactly half rounds down: with Increment 0.5, typing 1.25
                     // gives rest 0.25 and shows 1.00, while 1.3 shows 1.5.
-                    if (rest <= (Increment / new decimal(2))) //smaller than half, setting to lower value
+                    if (rest <= (Increment / 2)) //smaller than half, setting to lower value
                     {
                         value -= rest;
                     }
