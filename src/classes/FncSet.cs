@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using be.cyladex.nbtbase.constants;
 
 namespace be.cyladex.nbtbase.classes
 {
@@ -87,7 +88,7 @@ namespace be.cyladex.nbtbase.classes
             mLd = ld;
             mOpt = 0;
             // Unlike the other constructors, this one starts the level at 0, but SetFnc still
-            // replaces it for functions 217 and 1006 to 1008.
+            // replaces it for MOOD and functions 1006 to 1008.
             mLvl = 0f;
             mDla = 0;
             SetFnc(fnc);
@@ -181,19 +182,19 @@ namespace be.cyladex.nbtbase.classes
         /// <param name="fnc">The process function</param>
         public void SetFnc(int fnc)
         {
-            // Setting certain functions also changes other fields: 2 and 217 force option 49, and
-            // 217 and 1006 to 1008 force the level to 8355711. All other codes leave both
+            // Setting certain functions also changes other fields: APEH and MOOD force option 49,
+            // and MOOD and 1006 to 1008 force the level to 8355711. All other codes leave both
             // unchanged.
             switch (fnc)
             {
-                case 2:
+                case (int)Functions.APEH:
                     mOpt = 49;
                     break;
-                case 217:
+                case (int)Functions.MOOD:
                 case 1006:
                 case 1007:
                 case 1008:
-                    if (fnc == 217)
+                    if (fnc == (int)Functions.MOOD)
                     {
                         mOpt = 49;
                     }

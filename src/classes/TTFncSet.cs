@@ -397,7 +397,7 @@ namespace be.cyladex.nbtbase.classes
                 if (this.mData[0] != value)
                 {
                     this.mData[0] = value;
-                    OnNotifyPropertyChanged("ConditionString");
+                    OnNotifyPropertyChanged(CONDITION_STRING_PROPERTY);
                 }
             }
         }
@@ -414,7 +414,7 @@ namespace be.cyladex.nbtbase.classes
                 if (this._enableCondition != value)
                 {
                     this._enableCondition = value;
-                    OnNotifyPropertyChanged("EnableCondition");
+                    OnNotifyPropertyChanged(ENABLE_CONDITION_PROPERTY);
                 }
             }
         }
@@ -528,7 +528,7 @@ namespace be.cyladex.nbtbase.classes
         /// </summary>
         public bool WriteToNbt(System.IO.StreamWriter stwr, char type)
         {
-            if (mFnc == 0)
+            if (mFnc == (byte)Functions.NONE)
                 return false;
             TTFncSet fs = CheckTTFncSetForWrite();
             stwr.WriteLine(fs.GetNbtString(type));
