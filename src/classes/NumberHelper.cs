@@ -190,8 +190,8 @@ namespace be.cyladex.nbtbase.classes
             // Most significant byte first: 0x1234 gives {0x12, 0x34}.
             return new byte[]
 	        {
-		        (byte)((shortValue & 65280) >> 8),
-		        (byte)(shortValue & 255)
+		        (byte)((shortValue & 0xFF00) >> 8),
+		        (byte)(shortValue & 0xFF)
 	        };
         }
 
@@ -205,10 +205,10 @@ namespace be.cyladex.nbtbase.classes
             // Big-endian, most significant byte first: 0x01020304 gives {1, 2, 3, 4}.
             return new byte[]
 	        {
-		        (byte)((intValue & 4278190080L) >> 24),
-		        (byte)((intValue & 16711680) >> 16),
-		        (byte)((intValue & 65280) >> 8),
-		        (byte)(intValue & 255)
+		        (byte)((intValue & 0xFF000000L) >> 24),
+		        (byte)((intValue & 0xFF0000) >> 16),
+		        (byte)((intValue & 0xFF00) >> 8),
+		        (byte)(intValue & 0xFF)
 	        };
         }
 
