@@ -15,10 +15,10 @@ namespace be.cyladex.nbtbase.usercontrols
       private static Brush selectedItemBackgroundBrush = SystemBrushes.Highlight;
       private static Brush selectedItemForeGroundBrush = SystemBrushes.HighlightText;
       private static Brush inactiveForeGroundBrush = SystemBrushes.InactiveCaptionText;
-      private static Brush itemBackgroundColor = new SolidBrush(Color.White);
+      private static Brush itemBackgroundBrush = new SolidBrush(Color.White);
       private SolidBrush standardBrush;
       private Brush myForeGroundBrush;
-      private bool isNotDisabled;
+      private bool isNotEditArea;
       private bool useSeparationHeight;
       private static Pen linePen = new Pen(Color.DarkGray, 1.0F);
 
@@ -47,7 +47,7 @@ namespace be.cyladex.nbtbase.usercontrols
          : base()
       {
          myForeGroundBrush = System.Drawing.SystemBrushes.ControlText;
-         isNotDisabled = true;
+         isNotEditArea = true;
          // Variable-height owner drawing lets OnMeasureItem make separator items taller.
          this.DrawMode = DrawMode.OwnerDrawVariable;
          this.MeasureItem += new MeasureItemEventHandler(OnMeasureItem);
@@ -128,7 +128,7 @@ namespace be.cyladex.nbtbase.usercontrols
          }
          else
          {
-            isNotDisabled = true;
+            isNotEditArea = true;
             if (DrawItemState.Selected == (e.State & DrawItemState.Selected))
             {
                e.Graphics.FillRectangle(selectedItemBackgroundBrush, e.Bounds.Left, e.Bounds.Top, e.Bounds.Width, rectHeight);
@@ -140,15 +140,15 @@ namespace be.cyladex.nbtbase.usercontrols
                // there.
                if (DrawItemState.ComboBoxEdit != (DrawItemState.ComboBoxEdit & e.State))
                {
-                  e.Graphics.FillRectangle(itemBackgroundColor, e.Bounds.Left, e.Bounds.Top, e.Bounds.Width, rectHeight);
+                  e.Graphics.FillRectangle(itemBackgroundBrush, e.Bounds.Left, e.Bounds.Top, e.Bounds.Width, rectHeight);
                }
                else
                {
-                  isNotDisabled = false;
+                  isNotEditArea = false;
                }
                myForeGroundBrush = standardBrush;
             }
-            if (useSeparationHeight && isNotDisabled)
+            if (useSeparationHeight && isNotEditArea)
             {
                // Line at three quarters of the row height, inside the extra half row, e.g. 21 *
                // 0.75 = 16 below the top.
