@@ -32,36 +32,36 @@ namespace be.cyladex.nbtbase.classes
                 return allowEmpty;
             }
 
-            bool flag = false;
+            bool hasAddress = false;
             // Several addresses may be given separated by ';'; empty pieces from ";;" or a
             // trailing ';' are dropped.
-            string[] array = text.Split(new char[]
+            string[] addresses = text.Split(new char[]
 		    {
 			    ';'
 		    }, StringSplitOptions.RemoveEmptyEntries);
-            if (array.Length == 0)
+            if (addresses.Length == 0)
             {
                 return allowEmpty;
             }
 
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < addresses.Length; i++)
             {
                 // Each piece is checked with allowEmpty true, so whitespace-only pieces pass here
-                // and are handled by the flag below.
-                if (!CheckEmailAddress(array[i], true))
+                // and are handled by hasAddress below.
+                if (!CheckEmailAddress(addresses[i], true))
                 {
                     return false;
                 }
 
-                if (!array[i].Trim().Equals(""))
+                if (!addresses[i].Trim().Equals(""))
                 {
-                    flag = true;
+                    hasAddress = true;
                 }
             }
 
             // At least one real address must be present; input like " ; " is only accepted when
             // allowEmpty is true.
-            if (flag)
+            if (hasAddress)
             {
                 return true;
             }

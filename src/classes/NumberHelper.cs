@@ -55,8 +55,8 @@ namespace be.cyladex.nbtbase.classes
             text = text.Trim();
             // Only the first character of each culture separator is used, so separators longer
             // than one character are matched by their first character alone.
-            char c = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
-            char c2 = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator[0];
+            char decimalSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
+            char groupSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberGroupSeparator[0];
             int i;
             // An empty or whitespace-only string throws IndexOutOfRangeException here, before the
             // length check below. The scan keeps an optional leading '-' and stops at the first
@@ -64,59 +64,59 @@ namespace be.cyladex.nbtbase.classes
             for (i = ((text[0] != '-') ? 0 : 1); i < text.Length && checkChar(text[i]); i++)
             {
             }
-            string text2 = "";
+            string numberText = "";
             if (text.Length > 0)
             {
-                text2 = text.Substring(0, i).Trim();
+                numberText = text.Substring(0, i).Trim();
             }
-            if (text2.Length == 0)
+            if (numberText.Length == 0)
             {
                 throw new FormatException();
             }
             // A char never equals a string, so this branch is never taken.
-            if (c2.Equals(""))
+            if (groupSeparator.Equals(""))
             {
-                text2 = text2.Replace('.', c);
-                text2 = text2.Replace(',', c);
+                numberText = numberText.Replace('.', decimalSeparator);
+                numberText = numberText.Replace(',', decimalSeparator);
             }
-            else if (text2.Contains(c.ToString()) && text2.Contains(c2.ToString()))
+            else if (numberText.Contains(decimalSeparator.ToString()) && numberText.Contains(groupSeparator.ToString()))
             {
                 // When both separators appear, the one that comes last is taken as the decimal
                 // point. For example "1.234,5" in an en-US culture has its separators swapped to
                 // "1,234.5".
-                if (text2.LastIndexOf(c2) > text2.LastIndexOf(c))
+                if (numberText.LastIndexOf(groupSeparator) > numberText.LastIndexOf(decimalSeparator))
                 {
-                    text2 = text2.Replace(c, '@');
-                    text2 = text2.Replace(c2, c);
-                    text2 = text2.Replace('@', c2);
+                    numberText = numberText.Replace(decimalSeparator, '@');
+                    numberText = numberText.Replace(groupSeparator, decimalSeparator);
+                    numberText = numberText.Replace('@', groupSeparator);
                 }
             }
-            else if ((text2.Contains(c.ToString()) || text2.Contains(c2.ToString()))
+            else if ((numberText.Contains(decimalSeparator.ToString()) || numberText.Contains(groupSeparator.ToString()))
                     )
             {
-                int num = 0;
+                int separatorCount = 0;
                 // Only the numeric prefix is counted, so a period or comma after the unit does not.
-                for (i = 0; i < text2.Length; i++)
+                for (i = 0; i < numberText.Length; i++)
                 {
-                    if (text2[i].Equals(c2) || text2[i].Equals(c))
+                    if (numberText[i].Equals(groupSeparator) || numberText[i].Equals(decimalSeparator))
                     {
-                        num++;
+                        separatorCount++;
                     }
                 }
                 // With a single separator of either kind, it is read as the decimal point. With
                 // more than one, they are all read as group separators, so "1.234.567" becomes
                 // 1234567.
-                if (num > 1)
+                if (separatorCount > 1)
                 {
-                    text2 = text2.Replace(c, c2);
+                    numberText = numberText.Replace(decimalSeparator, groupSeparator);
                 }
                 else
                 {
-                    text2 = text2.Replace(c2, c);
+                    numberText = numberText.Replace(groupSeparator, decimalSeparator);
                 }
             }
             // double.Parse uses the current culture, which the rewrites above have matched.
-            return double.Parse(text2);
+            return double.Parse(numberText);
         }
 
         private static bool checkChar(char c)
