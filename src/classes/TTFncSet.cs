@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using be.cyladex.nbtbase.constants;
-using be.cyladex.nbtbase.classes;
 
 namespace be.cyladex.nbtbase.classes
 {
@@ -43,8 +42,7 @@ namespace be.cyladex.nbtbase.classes
                         Act = 2;
                         return;
                     case (byte)Functions.MOOD:
-                        if (mFnc == (byte)Functions.MOOD)
-                            mOpt = 49;
+                        mOpt = 49;
                         Act = 2;
                         // MOOD always replaces mData with three bytes of 7, discarding whatever
                         // data was there.
@@ -362,12 +360,12 @@ namespace be.cyladex.nbtbase.classes
                 return type.ToString() + "," + mFnc + "," + mCentrale + "," + Load + "," + Act + "," + mLvl + "," + mOpt + "," + mAutoFilled.ToString();
             else
             {
-                string temp = "";
+                string dataText = "";
                 for (int i = 0; i < mData.Length; i++)
                 {
-                    temp += "," + mData[i];
+                    dataText += "," + mData[i];
                 }
-                return type.ToString() + "," + mFnc + "," + mCentrale + "," + Load + "," + Act + "," + mLvl + "," + mOpt + "," + mAutoFilled.ToString() + temp;
+                return type.ToString() + "," + mFnc + "," + mCentrale + "," + Load + "," + Act + "," + mLvl + "," + mOpt + "," + mAutoFilled.ToString() + dataText;
             }
         }
 
