@@ -7,7 +7,7 @@ namespace be.cyladex.nbtbase.classes
         /// </summary>
         public static float GetFloatValue(byte value, bool signed, int type)
         {
-            return (float)value;
+            return value;
         }
     }
 }
